@@ -1,0 +1,91 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+/// <summary>
+/// Bonus-gem dialog, index 6 in HomeScreenUIManager's dialog list.
+/// </summary>
+public class HomeScreeUI_CollectFreeJems : MyDialog
+{
+    public static HomeScreeUI_CollectFreeJems Instance;
+    public Animator WatchOverCollectFreeJemsAnimation;
+    public Text MoveOut_TotalJems_Text;
+    public GameObject DestinationPoint_B;
+    public GameObject MoveInGem_A;
+    Vector3 StartPositionBackUp;
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public override void ShowDialog()
+    {
+        // The gem's start point is saved only once, because after a collection the gem rests at
+        // point B. A start with y exactly 0 would be saved again on each show.
+        if(StartPositionBackUp.y==0)
+            StartPositionBackUp = MoveInGem_A.transform.position;
+        
+        int totalJems = PlayerPrefManager.Instance.GetTotalJems();
+        MoveOut_TotalJems_Text.text=""+totalJems;
+
+        WatchOverCollectFreeJemsAnimation.enabled = false;
+        PlayWatchOverCollectFreeJemsPanelFadeInAnimation();
+    }
+
+    public void PlayWatchOverCollectFreeJemsPanelFadeInAnimation()
+    {
+        WatchOverCollectFreeJemsAnimation.enabled = true;
+        WatchOverCollectFreeJemsAnimation.Play("WatchOverCollectJemsFadeIn");
+    }
+
+    public void PlayWatchOverCollectFreeJemsPanelFadeOutAnimation()
+    {
+        WatchOverCollectFreeJemsAnimation.enabled = true;
+        WatchOverCollectFreeJemsAnimation.Play("WatchOverCollectJemsFadeOut");
+    }
+
+
+    public void OnClickCollectJems()
+    {
+        StartCoroutine(StartJem_MoveInAnimation());
+    } 
+  
+    IEnumerator StartJem_MoveInAnimation()
+    {
+        Vector3 pointA = StartPositionBackUp;       
+        Vector3 pointB = DestinationPoint_B.transform.position;
+
+        // Ten flights of 0.1 s each, each adding 5 gems, for 50 in total. The text is read before
+        // each increase, so it trails by one step.
+        for (int count = 1; count <= 10; count++)
+        {
+            yield return StartCoroutine(MoveObject(MoveInGem_A.transform, pointA, pointB, 0.1f));
+
+            int total_jems = PlayerPrefManager.Instance.GetTotalJems();
+            MoveOut_TotalJems_Text.text = "" + total_jems;
+            HomeScreenUIManager.Instance.IncreaseJemsCount(5);
+        }       
+        PlayWatchOverCollectFreeJemsPanelFadeOutAnimation();
+        // The 1 s wait lets the fade-out play before dialog 6 is deactivated.
+        Invoke("MakeADelay_ToDisableDialog", 1f);
+    }
+
+    IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
+    {
+        float i = 0.0f;
+        float rate = 1.0f / time;
+        // i can overshoot 1. Vector3.Lerp clamps, so the gem ends exactly on endPos.
+        while (i < 1.0f)
+        {
+            i += Time.deltaTime * rate;
+            thisTransform.position = Vector3.Lerp(startPos, endPos, i);
+            yield return null;
+        }
+    } 
+
+    void MakeADelay_ToDisableDialog()
+    {
+        CancelInvoke();
+        HomeScreenUIManager.Instance.DisableDialog(6);
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class PlayerFollower : MonoBehaviour {
+    
+    public Transform mTargetToFollow;
+    public static PlayerFollower Instance;
+    private float LastBoundX;
+    public float Offset = 9;
+    
+    void Awake()
+    {
+        Instance = this;        
+    }
+    
+    void Start () {
+        LastBoundX = transform.position.x;
+    }
+
+    void LateUpdate() {
+        Vector3 newPosition = transform.position;
+        newPosition.x = mTargetToFollow.position.x;
+
+        // Follows only forward, unless the target is past LastBoundX; then the camera follows in
+        // both directions.
+        if(newPosition.x > transform.position.x || newPosition.x > LastBoundX) {
+            transform.position = newPosition;
+        }            
+    }
+
+    public void UpdatePlayerFollowLastBound(float xPos)
+    {
+        if(xPos > LastBoundX)
+        {
+            // E.g. xPos 10 with Offset 9 gives a bound of 19.
+            LastBoundX = xPos + Offset;
+        }
+    } 
+}
