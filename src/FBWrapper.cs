@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Facebook.Unity;
 
 /// <summary>
 /// Holds the share text, link and picture for social posts. Values set in the Inspector replace
@@ -36,13 +37,27 @@ public class FBWrapper : MonoBehaviour
 
     private void CallFBInit()
     {
+        FB.Init(OnInitComplete, OnHideUnity);
     }
     void OnInitComplete()
     {
+        ActivateApp();
     }
 
+    /// <summary>
+    /// Logs an app event named userAction with actionType as its parameter. Events before the SDK
+    /// is initialised are dropped.
+    /// </summary>
     public void FBAnalyticLog(string userAction, string actionType)
     {
+        if (!FB.IsInitialized)
+        {
+            return;
+        }
+
+        var parameters = new Dictionary<string, object>();
+        parameters["actionType"] = actionType;
+        FB.LogAppEvent(userAction, parameters);
     }
 
     void OnHideUnity(bool isGameShown)
@@ -51,14 +66,23 @@ public class FBWrapper : MonoBehaviour
 
     public void ActivateApp()
     {
+        FB.ActivateApp();
     }   
     
     public void CallFeedShare()
     {
+        FeedShare(FeedTitle, FeedDescription);
     }
     
     public void CallShare_GameScore(int score)
     {
+        FeedShare(FeedTitle + " : My Score " + score, "I scored " + score + ". " + FeedDescription);
+    }
+
+    private void FeedShare(string title, string description)
+    {
+        FB.FeedShare(FeedToId, new System.Uri(FeedLink), title, FeedCaption, description, new System.Uri(FeedPicture),
+            FeedProperties, result => { LastResponse = result.RawResult; });
     }
 
     void FBLogin()

@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour
 
     public static GameManager Instance { get; private set; }
     public Player Player { get; private set; }
-    public CameraController2D Camera { get; private set; }
+    public PlayerFollower Camera { get; private set; }
 
     CharacterController2D _controller;
 
@@ -55,7 +55,7 @@ public class GameManager : MonoBehaviour
         _currentCheckpointIndex = _checkpoints.Count > 0 ? 0 : -1;
 
         Player = FindObjectOfType<Player>();
-        Camera = FindObjectOfType<CameraController2D>();
+        Camera = FindObjectOfType<PlayerFollower>();
 
         var listeners = FindObjectsOfType<MonoBehaviour>().OfType<IPlayerRespawnListener>();
 
@@ -75,6 +75,8 @@ public class GameManager : MonoBehaviour
 
         GameAuthenticCheck();
 
+        if (_currentCheckpointIndex != -1)
+            _checkpoints[_currentCheckpointIndex].SpawnPlayer(Player);
     }
 
     public void KillPlayer()

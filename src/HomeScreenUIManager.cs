@@ -32,6 +32,8 @@ public class HomeScreenUIManager : MonoBehaviour {
 
     #region Instance
     public static HomeScreenUIManager Instance;
+
+    public enum e_Dialogs { NoJemsToUnlockPlayer = 2, UnLockPreviousChar = 3 }
     /// <summary>
     /// Static flags outlive a scene reload within one app run, so the promo, rate, bonus and
     /// first-settings prompts each appear at most once per run.

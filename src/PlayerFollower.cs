@@ -6,6 +6,10 @@ public class PlayerFollower : MonoBehaviour {
     public static PlayerFollower Instance;
     private float LastBoundX;
     public float Offset = 9;
+    /// <summary>
+    /// While false the camera holds still; GameManager clears it for the half second of a death.
+    /// </summary>
+    public bool IsFollowing { get; set; } = true;
     
     void Awake()
     {
@@ -17,6 +21,7 @@ public class PlayerFollower : MonoBehaviour {
     }
 
     void LateUpdate() {
+        if (!IsFollowing) return;
         Vector3 newPosition = transform.position;
         newPosition.x = mTargetToFollow.position.x;
 

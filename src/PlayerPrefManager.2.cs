@@ -4,7 +4,7 @@ using UnityEngine;
 /// Keeps launch count, best score, gems and unlock flags in PlayerPrefs. The instance survives
 /// scene loads.
 /// </summary>
-public class PlayerPrefManager : MonoBehaviour
+public partial class PlayerPrefManager : MonoBehaviour
 {
     public static PlayerPrefManager Instance = null;
 
@@ -44,10 +44,6 @@ public class PlayerPrefManager : MonoBehaviour
 
         Instance = this;
         DontDestroyOnLoad(this);
-    }
-
-    void Start()
-    {
     }
 
     public int GetGamePlayCount() {

@@ -4,16 +4,11 @@ using UnityEngine;
 /// Holds the last instance to wake as Instance; values read in Start are cached, while the getters
 /// below always read PlayerPrefs directly.
 /// </summary>
-public class PlayerPrefManager : MonoBehaviour {
+public partial class PlayerPrefManager : MonoBehaviour {
 	
-	 public static PlayerPrefManager Instance = null;
 	 [HideInInspector] public float m_BGM_Volume;
 	 [HideInInspector] public float m_FX_Volume;
      [HideInInspector] public int m_GameLaunches;
-	
-	void Awake(){
-		Instance = this;	
-	}
 	
 	void Start () {
 		// PlayerPrefs returns 0 for a key never set, so a first run starts with both volumes at 0.
@@ -23,21 +18,12 @@ public class PlayerPrefManager : MonoBehaviour {
 	}
 	
 	//int
-	public int GetGameLaunches(){
-		return PlayerPrefs.GetInt("GAME_LAUNCHES");
-		
-	}
-	
 	/// <summary>
 	/// Only writes the value; nothing here increments it, so the caller supplies the new count.
 	/// </summary>
 	public void UpdateGameLaunches(int launches){
 		PlayerPrefs.SetInt("GAME_LAUNCHES", launches);
 	}
-	public int GetGamePlayCount(){
-		return PlayerPrefs.GetInt("GAME_PLAYCOUNT");
-	}
-	
 	public void UpdateGamePlayCount(int count){
 		PlayerPrefs.SetInt("GAME_PLAYCOUNT", count);	
 	}

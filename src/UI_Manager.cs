@@ -7,6 +7,8 @@ using UnityEngine.UI;
 public class UI_Manager : MonoBehaviour {
 	
 	public static UI_Manager Instance = null;
+
+	public enum e_Dialogs { TypeWriter = 5 }
 	[System.Serializable]
 	public class MyText
 	{
