@@ -5,12 +5,6 @@ using Xunit;
 
 public class GameOverTests : GameTest
 {
-    static void Put(float x, float y = 0)
-    {
-        Player.Instance.transform.position = new Vector3(x, y);
-        Host.Run(0.05f);
-    }
-
     /// <summary>Collects the first star, then runs from x 25 over the first segment's star into the spikes at 34.</summary>
     static void CollectAStarAndDie()
     {

@@ -57,6 +57,13 @@ public abstract class GameTest : IDisposable
     }
 
     protected static void NoErrors() => Assert.True(Host.Errors == 0, string.Join("\n", Host.Printed));
+    /// <summary>Sets the player down at x (and y), then runs three frames.</summary>
+    protected static void Put(float x, float y = 0)
+    {
+        Player.Instance.transform.position = new Vector3(x, y);
+        Host.Run(0.05f);
+    }
+
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     protected static GameObject Named(string name) => Host.SceneObjects.First(g => g.name == name && g.activeInHierarchy);
     protected static bool Shown(string name) => Host.SceneObjects.Any(g => g.name == name && g.activeInHierarchy);

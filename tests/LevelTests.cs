@@ -4,12 +4,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static void Put(float x, float y = 0)
-    {
-        Player.Instance.transform.position = new Vector3(x, y);
-        Host.Run(0.05f);
-    }
-
     static GameObject[] Segments(bool shown) => Host.SceneObjects
         .Where(g => g.name.StartsWith("Segment") && g.transform.parent == null && g.activeSelf == shown)
         .OrderBy(g => g.transform.position.x).ToArray();

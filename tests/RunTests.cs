@@ -7,8 +7,6 @@ public class RunTests : GameTest
     static CharacterController2D Controller => Player.Instance.GetComponent<CharacterController2D>();
     static float X => Player.Instance.transform.position.x;
 
-    static void Put(float x, float y = 0) => Player.Instance.transform.position = new Vector3(x, y);
-
     [Fact]
     public void Steering_buttons_run_each_way_and_releasing_one_keeps_the_other_held_while_the_camera_follows()
     {
