@@ -63,7 +63,11 @@ public static class Program
             return;
         }
         object[] args = arg == null ? null : new object[] { method.GetParameters()[0].ParameterType == typeof(int) ? int.Parse(arg) : arg };
-        try { method.Invoke(component, args); }
+        try
+        {
+            object result = method.Invoke(component, args);
+            if (method.ReturnType != typeof(void)) Console.WriteLine("= " + result);
+        }
         catch (System.Reflection.TargetInvocationException e) { Host.Print(e.InnerException.ToString()); }
     }
 

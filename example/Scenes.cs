@@ -198,7 +198,7 @@ public static class Scenes
         game.m_SpwanEffect1 = Prefab("SpawnEffect1");
         game.m_SpwanEffect2 = Prefab("SpawnEffect2");
 
-        var playerObject = Obj("Player", run.transform, 3, 0);
+        var playerObject = Obj("Player", run.transform, 1, 2);
         playerObject.tag = "Player";
         Box(playerObject, 1, 2, 0, 1);
         var controller = Add<CharacterController2D>(playerObject);

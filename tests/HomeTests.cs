@@ -99,6 +99,8 @@ public class HomeTests : GameTest
         Run("move Panel -800 0", "wait 0.5", "click PlayerManager.OnClickUnLockPlayer");
         Assert.True(Shown("NoJemsToUnlock"));
         Assert.False(PlayerPrefManager.Instance.IsPlayerUnLocked(2));
+        Run("click UI_NoJemsToUnlockPlayer.OnClickHome", "wait 0.6");
+        Assert.False(Shown("NoJemsToUnlock"));
     }
 
     [Fact]

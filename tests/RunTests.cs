@@ -117,6 +117,7 @@ public class RunTests : GameTest
     public void Stars_a_touch_hides_the_star_scores_plays_and_a_respawn_at_the_checkpoint_shows_it_again()
     {
         StartRun();
+        Assert.Equal(new Vector3(3, 0), Player.Instance.transform.position);
         var effect = Player.Instance.StarCollectEffect;
         effect.SetActive(false);
         Put(6);

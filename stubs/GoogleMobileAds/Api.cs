@@ -1,7 +1,6 @@
 // Stand-in for the AdMob plugin (GoogleMobileAds.Api): no ad network here. LoadAd raises OnAdLoaded
 // (OnAdFailedToLoad while the host's AdRequest.NoFill is set); Show raises OnAdOpening, then OnAdClosed.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -23,13 +22,12 @@ namespace GoogleMobileAds.Api
     {
         /// <summary>Host-facing: every request fails with no fill while set.</summary>
         public static bool NoFill;
-        public readonly List<string> Keywords = new List<string>();
 
         public class Builder
         {
             readonly AdRequest request = new AdRequest();
             public Builder AddTestDevice(string deviceId) => this;
-            public Builder AddKeyword(string keyword) { request.Keywords.Add(keyword); return this; }
+            public Builder AddKeyword(string keyword) => this;
             public Builder SetGender(Gender gender) => this;
             public Builder TagForChildDirectedTreatment(bool tag) => this;
             public Builder AddExtra(string key, string value) => this;
