@@ -111,9 +111,7 @@ public static class Scenes
         Add<PlayerPrefManager>(Obj("PlayerPrefManager"));
         Add<PointsManager>(Obj("PointsManager"));
         Add<PluginManager>(Obj("PluginManager"));
-        var play = Add<GooglePlayWrapper>(Obj("GooglePlayWrapper"));
-        play.Key_Leaderboard_ID = GooglePlayGames.GPGSIds.leaderboard_run_master;
-        play.Key_Achievement_ID = GooglePlayGames.GPGSIds.achievement_achivement_1;
+        Add<GooglePlayWrapper>(Obj("GooglePlayWrapper"));
         Add<GoogleMobileAdsWrapper>(Obj("GoogleMobileAdsWrapper"));
         Add<UnityAdWrapper>(Obj("UnityAdWrapper"));
         Add<FBWrapper>(Obj("FBWrapper"));

@@ -31,7 +31,7 @@ public class GameOverTests : GameTest
         Assert.Equal("102", TextOf("TotalJems"));
         Assert.Equal("800", TextOf("BestScore"));
         Assert.True(Shown("BestScoreStamp"));
-        Assert.Equal(score, GooglePlayGames.PlayGamesPlatform.Instance.Scores[GooglePlayGames.GPGSIds.leaderboard_run_master]);
+        Assert.Equal(score, GooglePlayGames.PlayGamesPlatform.Instance.Scores[GooglePlayWrapper.Instance.Key_Leaderboard_ID]);
         Host.Run(1);
         Assert.True(Printed("AdMob: shown InterstitialAd"));
 

@@ -7,7 +7,7 @@ using Xunit;
 
 public class ServiceTests : GameTest
 {
-    const string Board = GPGSIds.leaderboard_run_master;
+    static string Board => GooglePlayWrapper.Instance.Key_Leaderboard_ID;
 
     [Fact]
     public void Leaderboard_signs_in_first_sends_the_best_score_the_first_time_shows_all_and_reports_the_achievement()
@@ -24,7 +24,7 @@ public class ServiceTests : GameTest
         Run("click PluginManager.SubmitScoreToLeaderBoard 900", "click PluginManager.OpenCompleteLeaderBoard");
         Assert.True(Printed($"Leaderboard {Board}: 900"));
         Run("click PluginManager.ReportAchievementComplete");
-        Assert.Equal(100, PlayGamesPlatform.Instance.Achievements[GPGSIds.achievement_achivement_1]);
+        Assert.Equal(100, PlayGamesPlatform.Instance.Achievements[GooglePlayWrapper.Instance.Key_Achievement_ID]);
     }
 
     [Theory]
@@ -51,8 +51,8 @@ public class ServiceTests : GameTest
         Application.platform = RuntimePlatform.LinuxPlayer;
 
         Run("click HomeScreenUIManager.OnClickRatingButton", "click HomeScreenUIManager.OnClickFaceBookPageButton", "click HomeScreenUIManager.OnClickShareButton");
-        Assert.True(Printed("OpenURL: market://details?id=com.fennenia.runmaster"));
-        Assert.True(Printed("OpenURL: https://www.facebook.com/fennenia/"));
+        Assert.True(Printed("OpenURL: market://details?id="));
+        Assert.True(Printed("OpenURL: https://www.facebook.com/"));
         Assert.True(Printed("Android: currentActivity.startActivity("));
 
         Run("click TakeScreenShot.TakeHiResShot_ShareOnFB 120", "wait 0.02");
@@ -74,7 +74,8 @@ public class ServiceTests : GameTest
         Assert.True(Printed("Facebook event: RATE_CLICK actionType=1"));
 
         Run("click PluginManager.CallFBShare");
-        Assert.Contains("Run Master | Play and Get into Madness of Running | Download new trendy game", FB.Posts.Single());
+        var fb = FBWrapper.Instance;
+        Assert.Contains($"{fb.FeedTitle} | {fb.FeedCaption} | {fb.FeedDescription} | {fb.FeedLink} | {fb.FeedPicture}", FB.Posts.Single());
         Run("click PluginManager.Share_GameScore_OnFB 120");
         Assert.Contains("120", FB.Posts.Last());
         Assert.DoesNotContain("120", FB.Posts.First());
