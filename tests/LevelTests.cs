@@ -35,7 +35,7 @@ public class LevelTests : GameTest
         StartRun();
         float[] Blocks() => Host.SceneObjects.Where(g => g.name.StartsWith("Block") && g.name.EndsWith("(Clone)")).Select(g => g.transform.position.x).OrderBy(x => x).ToArray();
         Assert.Equal(Enumerable.Range(0, 10).Select(i => 20f * i), Blocks());
-        Assert.Single(new[] { "StartSet0", "StartSet1" }.Where(Shown));
+        Assert.Single(new[] { "StartSet0", "StartSet1" }, Shown);
 
         var material = ColorManager.Instance.Background_Material;
         var colour = material.color;
