@@ -77,13 +77,12 @@ public static class Scenes
         return segment;
     }
 
-    static PlayerControl_Settings Settings(List<GameObject> dialogs, Transform parent)
+    static void Settings(List<GameObject> dialogs, Transform parent)
     {
         var settings = Dialog<PlayerControl_Settings>(dialogs, "Settings", parent);
         settings.mPanel_Animator = settings.GetComponent<Animator>();
         settings.mSwipeMode = Toggle("SwipeMode", settings.transform);
         settings.mButtonMode = Toggle("ButtonMode", settings.transform);
-        return settings;
     }
 
     static GameObject Toggle(string name, Transform parent)
@@ -94,14 +93,13 @@ public static class Scenes
         return go;
     }
 
-    static PromoDialog Promo(List<GameObject> dialogs, Transform parent)
+    static void Promo(List<GameObject> dialogs, Transform parent)
     {
         var promo = Dialog<PromoDialog>(dialogs, "Promo", parent);
         promo.PromoPanelAnimation = promo.GetComponent<Animator>();
         promo.Promo_Title_Text = Label("PromoTitle", promo.transform);
         promo.Promo_Description_Text = Label("PromoText", promo.transform);
         promo.Promo_Image = Picture("PromoImage", promo.transform);
-        return promo;
     }
 
     // ---- StartScreen ----

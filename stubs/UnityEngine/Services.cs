@@ -87,7 +87,7 @@ namespace UnityEngine
         public static int vSyncCount;
     }
 
-    /// <summary>Ints, floats and strings kept in a file, so a later run of the program sees them.</summary>
+    /// <summary>Values kept in a file, so a later run of the program sees them.</summary>
     public static class PlayerPrefs
     {
         static string path = "playerprefs.txt";
@@ -113,9 +113,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v : defaultValue;
-        public static void SetString(string key, string value) => Set(key, value);
 
         public static void DeleteAll()
         {
