@@ -81,6 +81,7 @@ public class BlockManager : MonoBehaviour
 			if (m_Block_Queue[count].getBlockLength() < (pX - 25)){
                 MyBlock m_Block_Instance = m_Block_Queue[count];
                 m_Block_Queue.RemoveAt(count);
+                count--;
 
                 if (isDestroyObject)
                 {

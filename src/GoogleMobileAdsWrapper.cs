@@ -29,6 +29,12 @@ public class GoogleMobileAdsWrapper : MonoBehaviour
 
     void Awake()
     {
+        // A copy from a reloaded scene goes, so only the first one persists.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
         DontDestroyOnLoad(this);
     }

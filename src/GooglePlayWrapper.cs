@@ -27,6 +27,12 @@ public class GooglePlayWrapper : MonoBehaviour
 
     void Awake()
     {
+        // A copy from a reloaded scene goes, so only the first one persists.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
         DontDestroyOnLoad(this);
     }

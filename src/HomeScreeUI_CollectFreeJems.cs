@@ -13,6 +13,8 @@ public class HomeScreeUI_CollectFreeJems : MyDialog
     public GameObject DestinationPoint_B;
     public GameObject MoveInGem_A;
     Vector3 StartPositionBackUp;
+    // Set on the first tap until the dialog shows again, so a second tap adds nothing more.
+    bool isCollectingJems;
     void Awake()
     {
         Instance = this;
@@ -20,6 +22,7 @@ public class HomeScreeUI_CollectFreeJems : MyDialog
 
     public override void ShowDialog()
     {
+        isCollectingJems = false;
         // The gem's start point is saved only once, because after a collection the gem rests at
         // point B. A start with y exactly 0 would be saved again on each show.
         if(StartPositionBackUp.y==0)
@@ -47,6 +50,8 @@ public class HomeScreeUI_CollectFreeJems : MyDialog
 
     public void OnClickCollectJems()
     {
+        if (isCollectingJems) { return; }
+        isCollectingJems = true;
         StartCoroutine(StartJem_MoveInAnimation());
     } 
   
@@ -55,15 +60,14 @@ public class HomeScreeUI_CollectFreeJems : MyDialog
         Vector3 pointA = StartPositionBackUp;       
         Vector3 pointB = DestinationPoint_B.transform.position;
 
-        // Ten flights of 0.1 s each, each adding 5 gems, for 50 in total. The text is read before
-        // each increase, so it trails by one step.
+        // Ten flights of 0.1 s each, each adding 5 gems, for 50 in total.
         for (int count = 1; count <= 10; count++)
         {
             yield return StartCoroutine(MoveObject(MoveInGem_A.transform, pointA, pointB, 0.1f));
 
+            HomeScreenUIManager.Instance.IncreaseJemsCount(5);
             int total_jems = PlayerPrefManager.Instance.GetTotalJems();
             MoveOut_TotalJems_Text.text = "" + total_jems;
-            HomeScreenUIManager.Instance.IncreaseJemsCount(5);
         }       
         PlayWatchOverCollectFreeJemsPanelFadeOutAnimation();
         // The 1 s wait lets the fade-out play before dialog 6 is deactivated.

@@ -141,6 +141,8 @@ public class HomeScreenUIManager : MonoBehaviour {
         {
             if (IsShowingDialog)
             {
+                // Closing the first-launch settings this way cancels the deferred game start.
+                FirstTimeControlSet = false;
                 DisableAllDialog();
             }
             else

@@ -155,7 +155,8 @@ public class ObjectManager : MonoBehaviour
         int getObjectMyIndex = 0;
         for (int i = 0; i < myPrefabs.Length; i++)
         {
-            int groupIndex = (i / Each_Object_Group);
+            // Prefabs left over by the division join the last group.
+            int groupIndex = Mathf.Min(i / Each_Object_Group, Max_Object_Group - 1);
 
             // These are the prefab assets, so the indexes and played flag set here are carried
             // into instances made from them.
@@ -169,7 +170,7 @@ public class ObjectManager : MonoBehaviour
             getObjectSet(groupIndex).Add(myObject);
 
             getObjectMyIndex++;
-            if (getObjectMyIndex >= Each_Object_Group)
+            if (getObjectMyIndex >= Each_Object_Group && groupIndex < Max_Object_Group - 1)
             {
                 getObjectMyIndex = 0;
             }
@@ -189,21 +190,21 @@ public class ObjectManager : MonoBehaviour
 
 
     /// <summary>
-    /// Records the segment to replay after a restart: the front of the queue, or the next one if
-    /// the player is already past the front's end.
+    /// Records the segment to replay after a restart: the front of the displayed segments, or the
+    /// next one if the player is already past the front's end.
     /// </summary>
     public void SaveTheDeathIndex()
     {
-        if (m_Object_Queue.Count > 0)
+        if (m_Display_Queue.Count > 0)
         {
-            DeathIndex = m_Object_Queue[0].GetComponent<MyObject>().MyIndex;
-            DeathGroupIndex = m_Object_Queue[0].GetComponent<MyObject>().GroupIndex;
+            DeathIndex = m_Display_Queue[0].GetComponent<MyObject>().MyIndex;
+            DeathGroupIndex = m_Display_Queue[0].GetComponent<MyObject>().GroupIndex;
 
-            if (m_Object_Queue[0].GetComponent<MyObject>().getObjectLength() < Player.Instance.transform.position.x
-                 && m_Object_Queue.Count > 1)
+            if (m_Display_Queue[0].GetComponent<MyObject>().getObjectLength() < Player.Instance.transform.position.x
+                 && m_Display_Queue.Count > 1)
             {
-                DeathIndex = m_Object_Queue[1].GetComponent<MyObject>().MyIndex;
-                DeathGroupIndex = m_Object_Queue[1].GetComponent<MyObject>().GroupIndex;
+                DeathIndex = m_Display_Queue[1].GetComponent<MyObject>().MyIndex;
+                DeathGroupIndex = m_Display_Queue[1].GetComponent<MyObject>().GroupIndex;
             }
         }
         else
@@ -255,6 +256,7 @@ public class ObjectManager : MonoBehaviour
             {
                 MyObject controlData = m_Display_Queue[j];
                 m_Display_Queue.RemoveAt(j);
+                j--;
                 if (isDestroyObject)
                 {
                     Destroy(controlData.gameObject);

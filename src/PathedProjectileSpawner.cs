@@ -44,6 +44,15 @@ public class PathedProjectileSpawner : MonoBehaviour {
 
         ProjectileSpikeCreated.Clear();
 
+        // Only hidden, so the next shot after a re-enable shows it again; it goes at destroy.
+        if(BlastEffect)
+        {
+            BlastEffect.SetActive(false);
+        }
+    }
+
+    void OnDestroy()
+    {
         if(BlastEffect)
         {
             Destroy(BlastEffect);

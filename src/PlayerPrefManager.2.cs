@@ -30,6 +30,12 @@ public partial class PlayerPrefManager : MonoBehaviour
     // Use this for initialization
     private void Awake()
     {
+        // A copy from a reloaded scene goes, so only the first one persists.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         if (Instance == null)
         {
             if (!IsGameLaunched)

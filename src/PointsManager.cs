@@ -23,6 +23,12 @@ public class PointsManager : MonoBehaviour
 
     public void Awake()
     {
+        // A copy from a reloaded scene goes, so only the first one persists.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
 
         DontDestroyOnLoad(this);
@@ -73,8 +79,9 @@ public class PointsManager : MonoBehaviour
 
     public void Reset_For_Continue()
     {
-        Points = GetTotalPoints();
         PreviousScore = getTotalScore();
+        // The stars are inside PreviousScore now, so they count from 0 again after the respawn.
+        Points = 0;
         // Distance before the continue moves into the display offset, and counting restarts from 0
         // after the respawn.
         distanceTravelled_Previous = (int)distanceTravelled;

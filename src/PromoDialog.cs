@@ -32,7 +32,7 @@ public class PromoDialog : MyDialog {
             PromoPanelAnimation.Play("ChoosePlayerControlPanel_SlideIn");
         }
         else {
-            UI_Manager.Instance.DisableDialog(4);
+            DisablePromoDialog();
         }
     }
 
@@ -43,14 +43,17 @@ public class PromoDialog : MyDialog {
         WWW www = new WWW(url);
         yield return www;
 
-        if (www.texture != null) {
+        // Each read of www.texture makes a new texture, so it is read once.
+        Texture2D texture = www.texture;
+        if (texture != null) {
             Sprite PromoImage = new Sprite();
-            PromoImage = Sprite.Create(www.texture,
-                           new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+            PromoImage = Sprite.Create(texture,
+                           new Rect(0, 0, texture.width, texture.height), Vector2.zero);
             Promo_Image.sprite = PromoImage;
             Promo_Image.gameObject.SetActive(false);
             Promo_Image.gameObject.SetActive(true);
         }
+        www.Dispose();
     }
 
     public void OnClickInstallYes() {
@@ -67,7 +70,7 @@ public class PromoDialog : MyDialog {
 
     private void DisablePromoDialog() {
         // The promo is dialog 1 on the home screen and dialog 4 on the run screen.
-        if (HomeScreenUIManager.Instance != null) {
+        if (HomeScreenUIManager.Instance != null && HomeScreenUIManager.Instance.gameObject.activeInHierarchy) {
             HomeScreenUIManager.Instance.DisableDialog(1);
         }
         else {

@@ -283,7 +283,7 @@ public class UI_Manager : MonoBehaviour {
 
         GameSceneManager.Instance.setRunScreenOnRestart(true);
 
-        FBWrapper.Instance.FBAnalyticLog("PLAY_AGAIN_CLICK", string.Empty + PlayerPrefManager.Instance.GetGamePlayCount()); 
+        FBWrapper.Instance.FBAnalyticLog("CONTINUE_CLICK", string.Empty + PlayerPrefManager.Instance.GetGamePlayCount()); 
 		
 		StartCoroutine(MakeADelayToResetPrefabsAndReloadTheSceneForContinueGame(Application.loadedLevelName,0.5f));
 

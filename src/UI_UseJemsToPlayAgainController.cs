@@ -12,12 +12,16 @@ public class UI_UseJemsToPlayAgainController : MyDialog
 	public GameObject MoveInGem_A;
 	public Text requiredJemCount;
 
+	// Set on the first tap until the dialog shows again, so a second tap spends nothing more.
+	bool isSpendingJems;
+
 	void Awake () {
 		Instance = this;
 	}
 
 	public override void ShowDialog ()
 	{
+		isSpendingJems = false;
 		// Disabling first makes the fade-in start afresh each time the dialog is shown.
 		UseJemsToPlayAgainAnimation.enabled = false;
 		requiredJemCount.text=""+PointsManager.Instance.getRequiredJemsToPlayAgain();
@@ -34,6 +38,7 @@ public class UI_UseJemsToPlayAgainController : MyDialog
 	}
 
 	public void OnClickYes_UseGems(){
+		if (isSpendingJems) { return; }
 
 		int total_Jams = PlayerPrefManager.Instance.GetTotalJems();
 		// With too few gems, dialog 2 opens and nothing is spent.
@@ -44,6 +49,7 @@ public class UI_UseJemsToPlayAgainController : MyDialog
 		} else {
 
 			SoundManager.Instance.PlayButtonClickAudio();
+			isSpendingJems = true;
 			StartCoroutine(StartJem_MoveInAnimation());
 		} 
 	}	

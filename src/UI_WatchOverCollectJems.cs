@@ -12,12 +12,16 @@ public class UI_WatchOverCollectJems : MyDialog
     public GameObject DestinationPoint_B;
     public GameObject MoveInGem_A;
 
+	// Set on the first tap until the dialog shows again, so a second tap adds nothing more.
+	bool isCollectingJems;
+
 	void Awake () {
 		Instance = this;
 	}
 
 	public override void ShowDialog ()
 	{
+		isCollectingJems = false;
 		Debug.Log ("UI_WatchOverCollectJems - ShowDialog");
 		int total_Jams = PlayerPrefManager.Instance.GetTotalJems();
 		MoveOut_TotalJems_Text.text = ""+total_Jams;
@@ -38,6 +42,8 @@ public class UI_WatchOverCollectJems : MyDialog
 	}
 
 	public void OnClickCollectJems(){		
+		if (isCollectingJems) { return; }
+		isCollectingJems = true;
 		StartCoroutine(StartJem_MoveInAnimation());
 	}
    
@@ -50,11 +56,11 @@ public class UI_WatchOverCollectJems : MyDialog
 		for (int count = 1; count <= 10; count++) {
             yield return StartCoroutine(MoveObject(MoveInGem_A.transform, pointA, pointB, 0.1f));
 
+            UI_ScoreDisplayController.Instance.IncreaseJemsCount(5);        
             // This panel's own label is set here, because IncreaseJemsCount refreshes only the
             // score display's labels.
             int total_jems = PlayerPrefManager.Instance.GetTotalJems();
             MoveOut_TotalJems_Text.text="" + total_jems;            
-            UI_ScoreDisplayController.Instance.IncreaseJemsCount(5);        
         }
 
 		PlayWatchOverCollectJemsPanelFadeOutAnimation ();

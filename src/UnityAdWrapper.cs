@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// This object survives scene loads. Each copy that wakes reassigns Instance.
+/// This object survives scene loads, and a copy that wakes after a reload destroys itself.
 /// </summary>
 public class UnityAdWrapper : MonoBehaviour
 {
@@ -10,6 +10,12 @@ public class UnityAdWrapper : MonoBehaviour
 
 	void Awake ()
 	{
+		// A copy from a reloaded scene goes, so only the first one persists.
+		if (Instance != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		Instance = this;
 		DontDestroyOnLoad (this);
 	}

@@ -25,7 +25,8 @@ public class GameOverTests : GameTest
 
         int distance = int.Parse(TextOf("Distance").Split(':')[1].Replace("mtr", ""));
         Assert.InRange(distance, 13, 22);
-        int score = 2 * 10 + distance * 10 + 3 * 10;
+        // The death is on the first segment shown, group 0, so there is no bonus.
+        int score = 2 * 10 + distance * 10 + 0 * 10;
         Assert.Equal("" + score, TextOf("Score"));
         Assert.Equal("Jems : 2", TextOf("Stars"));
         Assert.Equal("102", TextOf("TotalJems"));
@@ -54,22 +55,26 @@ public class GameOverTests : GameTest
     }
 
     [Fact]
-    public void Continue_spends_ten_gems_in_five_steps_and_resumes_on_the_death_segment_with_points_kept()
+    public void Continue_spends_ten_gems_in_five_steps_and_resumes_on_the_death_segment_with_its_score_kept()
     {
         StartRun(gems: 100);
-        string deathSegment = Host.SceneObjects.Where(g => g.name.StartsWith("Segment") && !g.activeSelf)
-            .OrderBy(g => g.transform.position.x).First().name;
+        string deathSegment = Segments().First(g => g.activeSelf).name;
         CollectAStarAndDie();
+        int score = int.Parse(TextOf("Score"));
         Run("click UI_Manager.ShowDialog 1");
         Assert.Equal("10", TextOf("RequiredJems"));
-        Run("click UI_UseJemsToPlayAgainController.OnClickYes_UseGems", "wait 0.25");
+        // A second tap while the gems fly spends nothing more.
+        Run("click UI_UseJemsToPlayAgainController.OnClickYes_UseGems", "click UI_UseJemsToPlayAgainController.OnClickYes_UseGems", "wait 0.25");
         Assert.Equal(100, PlayerPrefManager.Instance.GetTotalJems());
         Run("wait 1.2");
         Assert.Equal(92, PlayerPrefManager.Instance.GetTotalJems());
         Run("wait 1.6");
         Assert.True(Shown("runScreen"));
         Assert.False(Shown("homeScreen"));
-        Assert.Equal(2, PointsManager.Instance.GetTotalPoints());
+        Assert.Equal(92, PlayerPrefManager.Instance.GetTotalJems());
+        // The stars are in the carried score once and count afresh; the unset death group adds -10.
+        Assert.Equal(0, PointsManager.Instance.GetTotalPoints());
+        Assert.Equal(score - 10, PointsManager.Instance.getTotalScore());
         Assert.Equal(20, PointsManager.Instance.getRequiredJemsToPlayAgain());
         Assert.Equal(deathSegment, Segments().First().name);
         NoErrors();
@@ -185,7 +190,7 @@ public class GameOverTests : GameTest
         Host.Run(1);
         Run("click UI_Manager.GameOver_OnClickFreeJems");
         Assert.True(Shown("WatchOverCollectJems"));
-        Run("click UI_WatchOverCollectJems.OnClickCollectJems", "wait 2.5");
+        Run("click UI_WatchOverCollectJems.OnClickCollectJems", "click UI_WatchOverCollectJems.OnClickCollectJems", "wait 2.5");
         Assert.Equal(100, PlayerPrefManager.Instance.GetTotalJems());
         Assert.Equal("100", TextOf("TotalJems"));
     }

@@ -52,6 +52,17 @@ public class HomeTests : GameTest
         Assert.True(Host.QuitRequested);
     }
 
+    [Fact]
+    public void Promo_without_a_click_url_closes_at_once_on_the_home_and_run_screens()
+    {
+        Launch(3);
+        Run("click HomeScreenUIManager.ShowDialog 1");
+        Assert.False(Shown("Promo"));
+        Run("click HomeScreenUIManager.OnClickPlayButton", "wait 2", "click UI_Manager.ShowDialog 4");
+        Assert.False(Shown("Promo"));
+        NoErrors();
+    }
+
     [Theory]
     [InlineData(2, 0, true)]
     [InlineData(7, 0, true)]

@@ -26,7 +26,8 @@ public class RuleTests : GameTest
         // No death yet: the bonus is the unset death group, -1, times 10.
         Assert.Equal(5 * 10 + 8 * 10 - 10, points.getTotalScore());
         points.Reset_For_Continue();
-        Assert.Equal(5 * 10 + 0 - 10 + 120, points.getTotalScore());
+        // The stars move into the previous score and count from 0 again.
+        Assert.Equal(0 * 10 + 0 - 10 + 120, points.getTotalScore());
         Assert.Equal(8, points.getDistanceTravelled_ForDisplay());
 
         Assert.Equal(10, points.getRequiredJemsToPlayAgain());
@@ -72,10 +73,21 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Segments_left_over_by_the_thirteen_groups_join_the_last_one()
+    {
+        var extra = Host.MakePrefab(new GameObject("Segment26"));
+        extra.AddComponent<MyObject>();
+        Resources.Register("Prefabs/Objects", extra);
+        StartRun();
+        Assert.Equal(new[] { 0, 1, 2 }, ObjectManager.Instance.m_Group_Set[12].Object_Set.Select(o => o.MyIndex));
+        NoErrors();
+    }
+
+    [Fact]
     public void Segments_after_a_death_play_again_starts_on_the_death_segment_and_going_home_starts_afresh()
     {
         StartRun();
-        string death = Host.SceneObjects.Where(g => g.name.StartsWith("Segment") && !g.activeSelf).OrderBy(g => g.transform.position.x).First().name;
+        string death = Host.SceneObjects.Where(g => g.name.StartsWith("Segment") && g.activeSelf).OrderBy(g => g.transform.position.x).First().name;
         Put(33.5f);
         Host.Run(1);
         Run("click UI_Manager.GameOver_OnClickPlayAgain", "wait 0.6");

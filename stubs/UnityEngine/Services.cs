@@ -163,5 +163,6 @@ namespace UnityEngine
         public WWW(string url) { this.url = url; }
         public string url { get; }
         public Texture2D texture => null;
+        public void Dispose() { }
     }
 }
