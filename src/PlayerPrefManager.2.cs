@@ -30,12 +30,6 @@ public partial class PlayerPrefManager : MonoBehaviour
     // Use this for initialization
     private void Awake()
     {
-        // A copy from a reloaded scene goes, so only the first one persists.
-        if (Instance != null)
-        {
-            Destroy(gameObject);
-            return;
-        }
         if (Instance == null)
         {
             if (!IsGameLaunched)
@@ -45,6 +39,12 @@ public partial class PlayerPrefManager : MonoBehaviour
                 SetGameLaunches(gameLauches);
                 IsGameLaunched = true;
             }
+        }
+        else
+        {
+            // A copy from a reloaded scene goes, so only the first one persists.
+            Destroy(gameObject);
+            return;
         }
        
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the last instance to wake as Instance; values read in Start are cached, while the getters
+/// Holds the first instance to wake as Instance; values read in Start are cached, while the getters
 /// below always read PlayerPrefs directly.
 /// </summary>
 public partial class PlayerPrefManager : MonoBehaviour {
