@@ -416,7 +416,7 @@ public class ObjectManager : MonoBehaviour
             mObject = getFreeObject(groupIndex);
         }
 
-        MyObject myObject = Instantiate(mObject, startPos, Quaternion.identity) as MyObject;
+        MyObject myObject = Instantiate(mObject, startPos, Quaternion.identity);
         // Stays inactive until DisplayNextBlock shows it.
         myObject.gameObject.SetActive(false);
         m_Object_Queue.Add(myObject);
@@ -444,7 +444,7 @@ public class ObjectManager : MonoBehaviour
             startPos.x = startPos.x + startXPos;
         }
 
-        MyObject myObject = Instantiate(m_Object_Test_Set[index], startPos, Quaternion.identity) as MyObject;
+        MyObject myObject = Instantiate(m_Object_Test_Set[index], startPos, Quaternion.identity);
         myObject.gameObject.SetActive(true);
         m_Object_Queue.Add(myObject);
     }

@@ -25,7 +25,7 @@ public class PathedProjectileSpawner : MonoBehaviour {
 
         if (SpawnEffect != null)
         {
-            BlastEffect = Instantiate(SpawnEffect, transform.position, transform.rotation) as GameObject;
+            BlastEffect = Instantiate(SpawnEffect, transform.position, transform.rotation);
         }
 
     }
@@ -75,7 +75,7 @@ public class PathedProjectileSpawner : MonoBehaviour {
         _nextShotInSeconds = FireRate;
 
         // and instantiate a new projectile
-        GameObject newProjectile = Instantiate(ProjectilePrefab, transform.position, transform.rotation) as GameObject;
+        GameObject newProjectile = Instantiate(ProjectilePrefab, transform.position, transform.rotation);
 
         // finally we pass it some parameters
         newProjectile.GetComponent<PathedProjectile>().Initalize(Destination, Speed);

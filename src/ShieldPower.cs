@@ -15,7 +15,7 @@ public class ShieldPower : MonoBehaviour
         if(player == null)
         { return; }
 
-        GameObject _Particle_Effect = Instantiate(Effect, transform.position, transform.rotation) as GameObject;
+        GameObject _Particle_Effect = Instantiate(Effect, transform.position, transform.rotation);
         Destroy(_Particle_Effect,0.5f);
 
         this.gameObject.SetActive(false);
