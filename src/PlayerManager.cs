@@ -52,7 +52,7 @@ public class PlayerManager : MonoBehaviour {
         else
         {
             // With too few gems, the shop dialog opens instead.
-            HomeScreenUIManager.Instance.ShowDialog(2); //shop dialog
+            HomeScreenUIManager.Instance.ShowDialog((int)HomeScreenUIManager.e_Dialogs.NoJemsToUnlockPlayer); //shop dialog
         }
     }
 

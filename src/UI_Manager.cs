@@ -460,7 +460,7 @@ public class UI_Manager : MonoBehaviour {
 
 	public void MakeaDelaytoShowStoryBoard()
 	{
-		ShowDialog(5);
+		ShowDialog((int)e_Dialogs.TypeWriter);
 	}
 	
 
