@@ -74,11 +74,9 @@ public class BlockManager : MonoBehaviour
         var destroyObjectCOunt = 0;
         for (int count = 0; count < m_Block_Queue.Count; count++)
         {
-            float pX = Player.Instance.transform.position.x;
-
 			// A block is dropped once its getBlockLength() is more than 25 units behind the
 			// player's x.
-			if (m_Block_Queue[count].getBlockLength() < (pX - 25)){
+			if (m_Block_Queue[count].getBlockLength() < (Player.Instance.transform.position.x - 25)){
                 MyBlock m_Block_Instance = m_Block_Queue[count];
                 m_Block_Queue.RemoveAt(count);
                 count--;

@@ -28,8 +28,7 @@ public class HomeScreeUI_CollectFreeJems : MyDialog
         if(StartPositionBackUp.y==0)
             StartPositionBackUp = MoveInGem_A.transform.position;
         
-        int totalJems = PlayerPrefManager.Instance.GetTotalJems();
-        MoveOut_TotalJems_Text.text=""+totalJems;
+        MoveOut_TotalJems_Text.text=""+PlayerPrefManager.Instance.GetTotalJems();
 
         WatchOverCollectFreeJemsAnimation.enabled = false;
         PlayWatchOverCollectFreeJemsPanelFadeInAnimation();
@@ -66,8 +65,7 @@ public class HomeScreeUI_CollectFreeJems : MyDialog
             yield return StartCoroutine(MoveObject(MoveInGem_A.transform, pointA, pointB, 0.1f));
 
             HomeScreenUIManager.Instance.IncreaseJemsCount(5);
-            int total_jems = PlayerPrefManager.Instance.GetTotalJems();
-            MoveOut_TotalJems_Text.text = "" + total_jems;
+            MoveOut_TotalJems_Text.text = "" + PlayerPrefManager.Instance.GetTotalJems();
         }       
         PlayWatchOverCollectFreeJemsPanelFadeOutAnimation();
         // The 1 s wait lets the fade-out play before dialog 6 is deactivated.

@@ -47,8 +47,7 @@ public class HomeScreenUIManager : MonoBehaviour {
 
     void Start()
     {
-        int totalJems = PlayerPrefManager.Instance.GetTotalJems();
-        TotalJemsText.text = "" + totalJems;
+        TotalJemsText.text = "" + PlayerPrefManager.Instance.GetTotalJems();
 
         // Every dialog and screen is activated first so that its Awake runs and sets its static
         // Instance. DisableAllDialog and ShowUI then hide them again.
@@ -237,8 +236,7 @@ public class HomeScreenUIManager : MonoBehaviour {
         int totalJems = PlayerPrefManager.Instance.GetTotalJems();
         totalJems = totalJems - 500;
         PlayerPrefManager.Instance.SetTotalJems(totalJems);
-        int updated_totalJems = PlayerPrefManager.Instance.GetTotalJems();
-        TotalJemsText.text = "" + updated_totalJems;
+        TotalJemsText.text = "" + PlayerPrefManager.Instance.GetTotalJems();
     }
 
     public bool FirstTimeControlSet;

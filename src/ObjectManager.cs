@@ -250,9 +250,7 @@ public class ObjectManager : MonoBehaviour
         for (int j = 0; j < m_Display_Queue.Count; j++)
         {
             //Find Position and Destroy Block
-            float cameraPos = Player.Instance.transform.position.x;
-
-            if (m_Display_Queue[j].getObjectLength() < (cameraPos - 10))
+            if (m_Display_Queue[j].getObjectLength() < (Player.Instance.transform.position.x - 10))
             {
                 MyObject controlData = m_Display_Queue[j];
                 m_Display_Queue.RemoveAt(j);

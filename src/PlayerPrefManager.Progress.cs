@@ -34,9 +34,7 @@ public partial class PlayerPrefManager : MonoBehaviour
         {
             if (!IsGameLaunched)
             {
-                int gameLauches = GetGameLaunches();
-                gameLauches = gameLauches + 1;
-                SetGameLaunches(gameLauches);
+                SetGameLaunches(GetGameLaunches() + 1);
                 IsGameLaunched = true;
             }
         }

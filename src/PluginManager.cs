@@ -290,8 +290,7 @@ public class PluginManager : MonoBehaviour
 		{
 			if (IsAppInstalled ("com.facebook.katana"))
 			{
-				string url = "fb://page/000000000000000";
-				openUrl (url);
+				openUrl ("fb://page/000000000000000");
 			}
 			else
 			{

@@ -46,10 +46,9 @@ public class PointsManager : MonoBehaviour
         {
             if(Player.Instance._isPlayerRunning)
             {
-                float _CurrentDistance = Player.Instance.transform.position.x;
                 // Distance counts from x = 12. It is sampled once a second while running and only
                 // ever grows, so positions at or left of 12 add nothing.
-                _CurrentDistance = _CurrentDistance - 12f;
+                float _CurrentDistance = Player.Instance.transform.position.x - 12f;
                 if (_CurrentDistance > distanceTravelled)
                 {
                     distanceTravelled = _CurrentDistance;

@@ -46,10 +46,8 @@ public class PromoDialog : MyDialog {
         // Each read of www.texture makes a new texture, so it is read once.
         Texture2D texture = www.texture;
         if (texture != null) {
-            Sprite PromoImage = new Sprite();
-            PromoImage = Sprite.Create(texture,
+            Promo_Image.sprite = Sprite.Create(texture,
                            new Rect(0, 0, texture.width, texture.height), Vector2.zero);
-            Promo_Image.sprite = PromoImage;
             Promo_Image.gameObject.SetActive(false);
             Promo_Image.gameObject.SetActive(true);
         }

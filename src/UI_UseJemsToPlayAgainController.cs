@@ -71,10 +71,9 @@ public class UI_UseJemsToPlayAgainController : MyDialog
 		Vector3 pointA = MoveInGem_A.transform.position;
 		Vector3 pointB = DestinationPoint_B.transform.position;
 
-		int reduceJems = PointsManager.Instance.getRequiredJemsToPlayAgain ();
 		// The cost is split over five gem flights with integer division. A cost of 12 takes 2 per
 		// flight, 10 in all.
-		reduceJems = reduceJems / 5;
+		int reduceJems = PointsManager.Instance.getRequiredJemsToPlayAgain () / 5;
 
 		for (int count = 1; count <= 5; count++) {
 			// Each flight takes 0.2 s, and gems are deducted only after it lands.

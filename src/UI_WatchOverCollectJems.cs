@@ -23,8 +23,7 @@ public class UI_WatchOverCollectJems : MyDialog
 	{
 		isCollectingJems = false;
 		Debug.Log ("UI_WatchOverCollectJems - ShowDialog");
-		int total_Jams = PlayerPrefManager.Instance.GetTotalJems();
-		MoveOut_TotalJems_Text.text = ""+total_Jams;
+		MoveOut_TotalJems_Text.text = ""+PlayerPrefManager.Instance.GetTotalJems();
 
 		// Disabling first makes the fade-in start afresh each time.
 		WatchOverCollectJemsAnimation.enabled = false;
@@ -59,8 +58,7 @@ public class UI_WatchOverCollectJems : MyDialog
             UI_ScoreDisplayController.Instance.IncreaseJemsCount(5);        
             // This panel's own label is set here, because IncreaseJemsCount refreshes only the
             // score display's labels.
-            int total_jems = PlayerPrefManager.Instance.GetTotalJems();
-            MoveOut_TotalJems_Text.text="" + total_jems;            
+            MoveOut_TotalJems_Text.text="" + PlayerPrefManager.Instance.GetTotalJems();            
         }
 
 		PlayWatchOverCollectJemsPanelFadeOutAnimation ();
