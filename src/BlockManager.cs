@@ -71,7 +71,7 @@ public class BlockManager : MonoBehaviour
 
     void DestroyPreviousBlock()
     {
-        var destroyObjectCOunt = 0;
+        var keptBlockCount = 0;
         for (int count = 0; count < m_Block_Queue.Count; count++)
         {
 			// A block is dropped once its getBlockLength() is more than 25 units behind the
@@ -92,11 +92,11 @@ public class BlockManager : MonoBehaviour
             }
             else
             {
-                destroyObjectCOunt += 1;
+                keptBlockCount += 1;
             }
 
             // Counts blocks kept, and stops after five of them.
-            if (destroyObjectCOunt >= 5)
+            if (keptBlockCount >= 5)
             {
                 break;
             }

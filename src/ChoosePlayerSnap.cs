@@ -17,7 +17,7 @@ public class ChoosePlayerSnap : MonoBehaviour
 	public Text PlayerNameText;
 
 	private float[] distance;
-	private int PlayerDistanceToCenter;
+	private int PlayerSpacing;
 	[HideInInspector]
 	public
 	int playerIndex;
@@ -40,15 +40,15 @@ public class ChoosePlayerSnap : MonoBehaviour
 		// Spacing is taken from the gap between the first two players' parents. This needs at
 		// least two players, evenly spaced. Parents at x=0 and x=400 give 400, so index 3 sits at
 		// -1200.
-		PlayerDistanceToCenter = (int)Mathf.Abs (PlayerList [1].transform.parent.GetComponent<RectTransform> ().anchoredPosition.x - PlayerList [0].transform.parent.GetComponent<RectTransform> ().anchoredPosition.x);
+		PlayerSpacing = (int)Mathf.Abs (PlayerList [1].transform.parent.GetComponent<RectTransform> ().anchoredPosition.x - PlayerList [0].transform.parent.GetComponent<RectTransform> ().anchoredPosition.x);
 
 		PlayerManager.Instance.SetPlayer_PlayORUnlockButton (Player.Player_Index);
 		if (Player.Player_Index > 0)
 		{
 			// The slide to the saved player runs over frames. Update keeps calling this until
 			// playerLerpComplete is set.
-			LerpToCurrentPlayer (Player.Player_Index * -PlayerDistanceToCenter);
-			LearpToPlayerNames (Player.Player_Index);
+			LerpToCurrentPlayer (Player.Player_Index * -PlayerSpacing);
+			ShowPlayerName (Player.Player_Index);
 
 		}
 		else
@@ -82,7 +82,7 @@ public class ChoosePlayerSnap : MonoBehaviour
 	{
 		if (!playerLerpComplete)
 		{
-			LerpToCurrentPlayer (Player.Player_Index * -PlayerDistanceToCenter);
+			LerpToCurrentPlayer (Player.Player_Index * -PlayerSpacing);
 			return;
 		}
 
@@ -107,8 +107,8 @@ public class ChoosePlayerSnap : MonoBehaviour
 		// the first drag ends.
 		if (!dragging)
 		{
-			LearpToPlayer (playerIndex * -PlayerDistanceToCenter);
-			LearpToPlayerNames (playerIndex);
+			LearpToPlayer (playerIndex * -PlayerSpacing);
+			ShowPlayerName (playerIndex);
 			PlayerManager.Instance.SetPlayer_PlayORUnlockButton (playerIndex);
 		}
 	}
@@ -143,7 +143,7 @@ public class ChoosePlayerSnap : MonoBehaviour
 		}
 	}
 
-	void LearpToPlayerNames (int position)
+	void ShowPlayerName (int position)
 	{
 		PlayerNameText.text = PlayerNames [position];
 	}

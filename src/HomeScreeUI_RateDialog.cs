@@ -17,7 +17,7 @@ public class HomeScreeUI_RateDialog : MyDialog {
     {
         UnlockPreviousPlayerPanelAnimation.Play("ChoosePlayerControlPanel_SlideOut");
         // The 0.5 s wait lets the slide-out finish before dialog 4 is deactivated.
-        Invoke("DisablePromoDialog", 0.5f);
+        Invoke("DisableRateDialog", 0.5f);
         // Marking the game as rated stops the every-7th-launch prompt. Choosing Home does not.
         PlayerPrefManager.Instance.SetUserRatedStatusToClicked();
         PluginManager.Instance.RateApp();
@@ -26,10 +26,10 @@ public class HomeScreeUI_RateDialog : MyDialog {
     public void OnClickHome()
     {
         UnlockPreviousPlayerPanelAnimation.Play("ChoosePlayerControlPanel_SlideOut");
-        Invoke("DisablePromoDialog", 0.5f);
+        Invoke("DisableRateDialog", 0.5f);
     }
 
-    void DisablePromoDialog()
+    void DisableRateDialog()
     {
         HomeScreenUIManager.Instance.DisableDialog(4); //4 is rate game dialog
     }

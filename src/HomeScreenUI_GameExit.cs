@@ -26,10 +26,10 @@ public class HomeScreenUI_GameExit : MyDialog
 	{
 		UnlockPreviousPlayerPanelAnimation.Play ("ChoosePlayerControlPanel_SlideOut");
 		// The half-second delay lets the slide-out play before dialog 7 is disabled.
-		Invoke ("DisablePromoDialog", 0.5f);
+		Invoke ("DisableExitDialog", 0.5f);
 	}
 
-	void DisablePromoDialog ()
+	void DisableExitDialog ()
 	{
 		HomeScreenUIManager.Instance.DisableDialog (7);
 	}

@@ -152,7 +152,7 @@ public class ObjectManager : MonoBehaviour
             m_Group_Set.Add(new GroupSet());
         }
 
-        int getObjectMyIndex = 0;
+        int myIndex = 0;
         for (int i = 0; i < myPrefabs.Length; i++)
         {
             // Prefabs left over by the division join the last group.
@@ -161,18 +161,18 @@ public class ObjectManager : MonoBehaviour
             // These are the prefab assets, so the indexes and played flag set here are carried
             // into instances made from them.
             MyObject myObject = (myPrefabs[i] as GameObject).GetComponent<MyObject>();
-            myObject.MyIndex = getObjectMyIndex;
+            myObject.MyIndex = myIndex;
             myObject.GroupIndex = groupIndex;
 
             //load played state from File.
-            myObject.IsPlayed = PlayerPrefs.GetInt(Key_Index + groupIndex + "_" + getObjectMyIndex, 0);
+            myObject.IsPlayed = PlayerPrefs.GetInt(Key_Index + groupIndex + "_" + myIndex, 0);
 
             getObjectSet(groupIndex).Add(myObject);
 
-            getObjectMyIndex++;
-            if (getObjectMyIndex >= Each_Object_Group && groupIndex < Max_Object_Group - 1)
+            myIndex++;
+            if (myIndex >= Each_Object_Group && groupIndex < Max_Object_Group - 1)
             {
-                getObjectMyIndex = 0;
+                myIndex = 0;
             }
         }
     }
@@ -246,7 +246,7 @@ public class ObjectManager : MonoBehaviour
     /// </summary>
     private void DestroyPreviousBlock()
     {
-        int helper = 0;
+        int keptSegmentCount = 0;
         for (int j = 0; j < m_Display_Queue.Count; j++)
         {
             //Find Position and Destroy Block
@@ -262,10 +262,10 @@ public class ObjectManager : MonoBehaviour
             }
             else
             {
-                helper++;
+                keptSegmentCount++;
             }
 
-            if (helper >= 5)
+            if (keptSegmentCount >= 5)
             {
                 break;
             }

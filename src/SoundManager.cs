@@ -28,8 +28,8 @@ public class SoundManager : MonoBehaviour {
 
         // Despite the key name, 1 means on and 0 means off; with no saved value it defaults to 1,
         // so sound starts on.
-        int isVolumeOff = PlayerPrefs.GetInt(Key_Audio_Off, 1);
-        if(isVolumeOff == 1) {
+        int soundState = PlayerPrefs.GetInt(Key_Audio_Off, 1);
+        if(soundState == 1) {
             IsAudioOn = true;
         }
         else {

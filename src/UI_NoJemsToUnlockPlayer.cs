@@ -24,9 +24,9 @@ public class UI_NoJemsToUnlockPlayer : MyDialog
         NoJemsToUnlockPlayerPanelAnimation.Play("ChoosePlayerControlPanel_SlideOut");
 
         // The half-second delay lets the slide-out play before the dialog is disabled.
-        Invoke("DisablePromoDialog", .5f);
+        Invoke("DisableNoJemsToUnlockPlayerDialog", .5f);
     }
-    private void DisablePromoDialog()
+    private void DisableNoJemsToUnlockPlayerDialog()
     {
         HomeScreenUIManager.Instance.DisableDialog((int)HomeScreenUIManager.e_Dialogs.NoJemsToUnlockPlayer);
     }

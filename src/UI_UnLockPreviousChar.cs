@@ -25,9 +25,9 @@ public class UI_UnLockPreviousChar : MyDialog
         UnlockPreviousPlayerPanelAnimation.Play("ChoosePlayerControlPanel_SlideOut");
 
         // The delay lets the slide-out play first; the string must match the method name below.
-        Invoke("DisablePromoDialog", .5f);
+        Invoke("DisableUnLockPreviousCharDialog", .5f);
     }
-    private void DisablePromoDialog()
+    private void DisableUnLockPreviousCharDialog()
     {
         HomeScreenUIManager.Instance.DisableDialog((int)HomeScreenUIManager.e_Dialogs.UnLockPreviousChar);
     }
