@@ -58,7 +58,7 @@ public class GameOverTests : GameTest
     public void Continue_spends_ten_gems_in_five_steps_and_resumes_on_the_death_segment_with_its_score_kept()
     {
         StartRun(gems: 100);
-        string deathSegment = Segments().First(g => g.activeSelf).name;
+        string deathSegment = Segments(true)[0].name;
         CollectAStarAndDie();
         int score = int.Parse(TextOf("Score"));
         Run("click UI_Manager.ShowDialog 1");
@@ -76,11 +76,9 @@ public class GameOverTests : GameTest
         Assert.Equal(0, PointsManager.Instance.GetTotalPoints());
         Assert.Equal(score - 10, PointsManager.Instance.getTotalScore());
         Assert.Equal(20, PointsManager.Instance.getRequiredJemsToPlayAgain());
-        Assert.Equal(deathSegment, Segments().First().name);
+        Assert.Equal(deathSegment, Segments()[0].name);
         NoErrors();
     }
-
-    static GameObject[] Segments() => Host.SceneObjects.Where(g => g.name.StartsWith("Segment")).OrderBy(g => g.transform.position.x).ToArray();
 
     [Fact]
     public void Continue_with_too_few_gems_counts_down_a_minute_and_a_half_or_a_video_gives_fifty()

@@ -64,6 +64,11 @@ public abstract class GameTest : IDisposable
         Host.Run(0.05f);
     }
 
+    /// <summary>The level's segments left to right, or only the shown ones.</summary>
+    protected static GameObject[] Segments(bool shownOnly = false) => Host.SceneObjects
+        .Where(g => g.name.StartsWith("Segment") && (g.activeSelf || !shownOnly))
+        .OrderBy(g => g.transform.position.x).ToArray();
+
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     protected static GameObject Named(string name) => Host.SceneObjects.First(g => g.name == name && g.activeInHierarchy);
     protected static bool Shown(string name) => Host.SceneObjects.Any(g => g.name == name && g.activeInHierarchy);

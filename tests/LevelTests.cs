@@ -4,10 +4,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static GameObject[] Segments(bool shown) => Host.SceneObjects
-        .Where(g => g.name.StartsWith("Segment") && g.transform.parent == null && g.activeSelf == shown)
-        .OrderBy(g => g.transform.position.x).ToArray();
-
     [Fact]
     public void Level_shows_three_segments_ahead_saves_passed_ones_moves_the_follow_bound_and_drops_them_ten_behind()
     {

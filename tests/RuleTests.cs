@@ -5,8 +5,6 @@ using Xunit;
 
 public class RuleTests : GameTest
 {
-    static string FirstSegment() => Host.SceneObjects.Where(g => g.name.StartsWith("Segment")).OrderBy(g => g.transform.position.x).First().name;
-
     [Fact]
     public void Points_distance_counts_from_twelve_only_forward_the_score_adds_all_parts_and_continues_cost_ten_more_each()
     {
@@ -67,7 +65,7 @@ public class RuleTests : GameTest
         var groups = ObjectManager.Instance.m_Group_Set;
         Assert.Equal(13, groups.Count);
         Assert.All(groups, g => Assert.Equal(2, g.Object_Set.Count));
-        var shown = Host.SceneObjects.Where(g => g.name.StartsWith("Segment") && g.activeSelf).OrderBy(g => g.transform.position.x).Select(g => g.name);
+        var shown = Segments(true).Select(g => g.name);
         Assert.Equal(new[] { "Segment1(Clone)", "Segment2(Clone)" }, shown.Take(2));
         Assert.Equal(0, PlayerPrefs.GetInt("Key_Index_1_1"));
     }
@@ -87,15 +85,15 @@ public class RuleTests : GameTest
     public void Segments_after_a_death_play_again_starts_on_the_death_segment_and_going_home_starts_afresh()
     {
         StartRun();
-        string death = Host.SceneObjects.Where(g => g.name.StartsWith("Segment") && g.activeSelf).OrderBy(g => g.transform.position.x).First().name;
+        string death = Segments(true)[0].name;
         Put(33.5f);
         Host.Run(1);
         Run("click UI_Manager.GameOver_OnClickPlayAgain", "wait 0.6");
-        Assert.Equal(death, FirstSegment());
+        Assert.Equal(death, Segments()[0].name);
 
         Put(33.5f);
         Host.Run(1);
         Run("click UI_Manager.GameOver_OnClickHome", "wait 0.6", "click HomeScreenUIManager.OnClickPlayButton", "wait 1");
-        Assert.Equal(0, Host.SceneObjects.First(g => g.name == FirstSegment()).GetComponent<MyObject>().GroupIndex);
+        Assert.Equal(0, Segments()[0].GetComponent<MyObject>().GroupIndex);
     }
 }
